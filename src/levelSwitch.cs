@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class levelSwitch : MonoBehaviour
+{
+	public GameObject loading;
+
+	public void changeLevel(string which)
+	{
+		// Shows the loading overlay, then loads the named scene, which must be in the build.
+		loading.SetActive(value: true);
+		Application.LoadLevel(which);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class pointscript : MonoBehaviour
+{
+	private void Start()
+	{
+		// Hides the mesh while the object stays active.
+		base.gameObject.GetComponent<MeshRenderer>().enabled = false;
+	}
+}
