@@ -280,7 +280,9 @@ public static class Program
 
 	static void Asteroids()
 	{
-		Add<Camera>("Main Camera", "MainCamera");
+		var camera = Add<Camera>("Main Camera", "MainCamera");
+		camera.orthographicSize = 5f;
+		camera.aspect = 1.5f;
 		var manager = Add<GameManager>("GameManager");
 		manager.explosion = Prefab("Explosion");
 		manager.debris = Prefab("Debris");

@@ -193,8 +193,8 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5f;
-		public float aspect = 1.5f;
+		public float orthographicSize;
+		public float aspect;
 
 		public static Camera main => System.Array.Find(GameObject.FindGameObjectsWithTag("MainCamera"), o => o.GetComponent<Camera>()?.enabled == true)?.GetComponent<Camera>();
 	}
