@@ -219,11 +219,12 @@ public static class Program
 			point.gameObject.AddComponent<pointscript>();
 		}
 		Add<moveScript>("Drifter");
-		Make("SpawnBox", z: 30f).AddComponent<spawnBox>().obstacles = new[] { Prefab("Crate", "object"), Prefab("Barrel", "object") };
-		foreach (GameObject obstacle in GameObject.Find("SpawnBox").GetComponent<spawnBox>().obstacles)
+		GameObject[] obstacles = { Prefab("Crate", "object"), Prefab("Barrel", "object") };
+		foreach (GameObject obstacle in obstacles)
 		{
 			obstacle.AddComponent<Rigidbody>();
 		}
+		Make("SpawnBox", z: 30f).AddComponent<spawnBox>().obstacles = obstacles;
 	}
 
 	static void Menu()
