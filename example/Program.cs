@@ -58,7 +58,7 @@ public static class Program
 		Engine.AddScene("asteroids", Asteroids);
 	}
 
-	/// <summary>Loads a scene by name or build index; the load is done at the end of one frame.</summary>
+	/// <summary>Loads a scene by name or build index at the end of a frame, then runs the new scene's first frame.</summary>
 	public static void Load(string scene)
 	{
 		int index = int.TryParse(scene, out int number) ? number : Engine.scenes.FindIndex(s => s.name == scene);
@@ -68,6 +68,7 @@ public static class Program
 			return;
 		}
 		Application.LoadLevel(index);
+		Engine.Frame();
 		Engine.Frame();
 	}
 

@@ -33,12 +33,10 @@ public class LevelTests : SceneTest
 	public void TutorialGateHidesItselfUntilTutsIsStored()
 	{
 		Program.Load("tutorial");
-		Engine.Frame();
 		Assert.Null(GameObject.Find("TutorialStarter"));
 		Assert.Equal("tutorial", Application.loadedLevelName);
 		PlayerPrefs.SetInt("tuts", 1);
 		Program.Load("tutorial");
-		Engine.Frame();
 		Assert.Equal("DrunkScene1", Application.loadedLevelName);
 	}
 

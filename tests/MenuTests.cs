@@ -50,7 +50,6 @@ public class MenuTests : SceneTest
 			PlayerPrefs.SetInt(key, 1);
 		}
 		Menu(0);
-		Engine.Frame();
 		Assert.All(new[] { "eithyc", "threec", "ClubText", "RooftopText" }, name => Assert.Null(GameObject.Find(name)));
 		Program.Click("Level3");
 		Assert.Equal("DrunkScene3", Application.loadedLevelName);
@@ -106,7 +105,7 @@ public class MenuTests : SceneTest
 	public void CoinLabelRefreshesEverySecondFromOneSecondOn()
 	{
 		Menu(42);
-		Engine.Run(0.98f);
+		Engine.Run(0.96f);
 		Assert.Equal("", Get<Text>("CoinsLabel").text);
 		Engine.Run(0.02f);
 		Assert.Equal("Coins: 42", Get<Text>("CoinsLabel").text);
@@ -131,7 +130,7 @@ public class MenuTests : SceneTest
 	{
 		Program.Load("DrunkScene1");
 		Assert.Contains(Engine.log, l => l == "appears Crate(Clone)" || l == "appears Barrel(Clone)");
-		Engine.Run(2f);
+		Engine.Run(1.98f);
 		Transform bot = GameObject.Find("Bot").transform, walker = GameObject.Find("Walker").transform;
 		Assert.Equal(13f, bot.position.z, 3);
 		Assert.Equal(-1f, GameObject.Find("Drifter").transform.position.z, 3);
