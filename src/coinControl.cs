@@ -38,12 +38,12 @@ public class coinControl : MonoBehaviour
 		if (clubint > 0)
 		{
 			club = true;
-			eithyc.SetActive(value: false);
+			eithyc.SetActive(false);
 		}
 		if (rooftopint > 0)
 		{
 			rooftop = true;
-			threec.SetActive(value: false);
+			threec.SetActive(false);
 		}
 	}
 
@@ -78,16 +78,16 @@ public class coinControl : MonoBehaviour
 	{
 		if (name == "coinMenu")
 		{
-			loading.SetActive(value: true);
-			delmeplz.SetActive(value: false);
+			loading.SetActive(true);
+			delmeplz.SetActive(false);
 			Application.LoadLevel(name);
 		}
 		if (name == "DrunkScene2")
 		{
 			if (club)
 			{
-				loading.SetActive(value: true);
-				delmeplz.SetActive(value: false);
+				loading.SetActive(true);
+				delmeplz.SetActive(false);
 				Application.LoadLevel(name);
 			}
 			else if (coins > 79)
@@ -95,8 +95,8 @@ public class coinControl : MonoBehaviour
 				// More than 79 coins (80 or more) records the unlock under "l1" before the scene
 				// loads.
 				PlayerPrefs.SetInt("l1", 2);
-				loading.SetActive(value: true);
-				delmeplz.SetActive(value: false);
+				loading.SetActive(true);
+				delmeplz.SetActive(false);
 				Application.LoadLevel(name);
 			}
 			else
@@ -106,24 +106,24 @@ public class coinControl : MonoBehaviour
 		}
 		if (name == "characterMenu")
 		{
-			loading.SetActive(value: true);
-			delmeplz.SetActive(value: false);
+			loading.SetActive(true);
+			delmeplz.SetActive(false);
 			Application.LoadLevel(name);
 		}
 		if (name == "DrunkScene3")
 		{
 			if (rooftop)
 			{
-				loading.SetActive(value: true);
-				delmeplz.SetActive(value: false);
+				loading.SetActive(true);
+				delmeplz.SetActive(false);
 				Application.LoadLevel(name);
 			}
 			else if (coins > 299)
 			{
 				// Same rule for the third scene, at 300 coins or more, stored under "l2".
 				PlayerPrefs.SetInt("l2", 2);
-				loading.SetActive(value: true);
-				delmeplz.SetActive(value: false);
+				loading.SetActive(true);
+				delmeplz.SetActive(false);
 				Application.LoadLevel(name);
 			}
 			else
@@ -133,8 +133,8 @@ public class coinControl : MonoBehaviour
 		}
 		if (name == "DrunkScene1")
 		{
-			loading.SetActive(value: true);
-			delmeplz.SetActive(value: false);
+			loading.SetActive(true);
+			delmeplz.SetActive(false);
 			Application.LoadLevel(name);
 		}
 	}

@@ -39,7 +39,7 @@ public class controlScript : MonoBehaviour
 		// chosenChar indexes both players and ragdolls, so the two arrays must share order and
 		// cover every stored value. A missing key picks index 0.
 		int chosenChar = PlayerPrefs.GetInt("chosenChar");
-		players[chosenChar].SetActive(value: true);
+		players[chosenChar].SetActive(true);
 		// Find sees only active objects, so the chosen character must be activated first and be
 		// named "Player".
 		player = GameObject.Find("Player");
@@ -79,9 +79,9 @@ public class controlScript : MonoBehaviour
 		}
 		// Objects hidden or destroyed here cannot be found again, so startUp can run only once per
 		// scene load.
-		GameObject.Find("StartButton").SetActive(value: false);
-		watchVideo.SetActive(value: false);
-		GameObject.Find("Title").SetActive(value: false);
+		GameObject.Find("StartButton").SetActive(false);
+		watchVideo.SetActive(false);
+		GameObject.Find("Title").SetActive(false);
 		Object.Destroy(GameObject.Find("button1"));
 		Object.Destroy(GameObject.Find("button2"));
 		idleCam.GetComponent<idleCam>().gameStarted = true;
@@ -93,9 +93,9 @@ public class controlScript : MonoBehaviour
 		player.GetComponent<Rigidbody>().isKinematic = true;
 		foreach (GameObject tip in tuts)
 		{
-			tip.SetActive(value: false);
+			tip.SetActive(false);
 		}
-		tuts[0].SetActive(value: true);
+		tuts[0].SetActive(true);
 		// Tip chain delays are 7, 7, 4, 7 and 5 seconds, so gohome runs 30 seconds after the first
 		// tip. tuts needs at least five entries.
 		Invoke("ShowSecondTip", 7f);
@@ -106,9 +106,9 @@ public class controlScript : MonoBehaviour
 		player.GetComponent<Rigidbody>().isKinematic = false;
 		foreach (GameObject tip in tuts)
 		{
-			tip.SetActive(value: false);
+			tip.SetActive(false);
 		}
-		tuts[1].SetActive(value: true);
+		tuts[1].SetActive(true);
 		Invoke("ShowThirdTip", 7f);
 	}
 
@@ -117,9 +117,9 @@ public class controlScript : MonoBehaviour
 		player.GetComponent<Rigidbody>().isKinematic = false;
 		foreach (GameObject tip in tuts)
 		{
-			tip.SetActive(value: false);
+			tip.SetActive(false);
 		}
-		tuts[2].SetActive(value: true);
+		tuts[2].SetActive(true);
 		Invoke("ShowFourthTip", 4f);
 	}
 
@@ -128,9 +128,9 @@ public class controlScript : MonoBehaviour
 		player.GetComponent<Rigidbody>().isKinematic = false;
 		foreach (GameObject tip in tuts)
 		{
-			tip.SetActive(value: false);
+			tip.SetActive(false);
 		}
-		tuts[3].SetActive(value: true);
+		tuts[3].SetActive(true);
 		Invoke("ShowFifthTip", 7f);
 	}
 
@@ -139,9 +139,9 @@ public class controlScript : MonoBehaviour
 		player.GetComponent<Rigidbody>().isKinematic = false;
 		foreach (GameObject tip in tuts)
 		{
-			tip.SetActive(value: false);
+			tip.SetActive(false);
 		}
-		tuts[4].SetActive(value: true);
+		tuts[4].SetActive(true);
 		Invoke("gohome", 5f);
 	}
 

@@ -25,11 +25,11 @@ public class levelChange : MonoBehaviour
 		ThirdUnlocked = PlayerPrefs.GetInt("l3");
 		if (RooftopUnlocked > 0)
 		{
-			ClubText.SetActive(value: false);
+			ClubText.SetActive(false);
 		}
 		if (ThirdUnlocked > 0)
 		{
-			RooftopText.SetActive(value: false);
+			RooftopText.SetActive(false);
 		}
 	}
 
@@ -38,7 +38,7 @@ public class levelChange : MonoBehaviour
 		if (level == 1)
 		{
 			Application.LoadLevel("DrunkScene1");
-			loading.SetActive(value: true);
+			loading.SetActive(true);
 		}
 		// Purchases run before the load checks below, so a successful buy loads the level in the
 		// same call. For example, 300 coins become 0 and the third scene loads.
@@ -60,7 +60,7 @@ public class levelChange : MonoBehaviour
 		if (ThirdUnlocked == 1 && level == 3)
 		{
 			Application.LoadLevel("DrunkScene3");
-			loading.SetActive(value: true);
+			loading.SetActive(true);
 		}
 		if (ThirdUnlocked != 1 && level == 3)
 		{
@@ -69,7 +69,7 @@ public class levelChange : MonoBehaviour
 		if (RooftopUnlocked == 1 && level == 2)
 		{
 			Application.LoadLevel("DrunkScene2");
-			loading.SetActive(value: true);
+			loading.SetActive(true);
 		}
 		if (RooftopUnlocked != 1 && level == 2)
 		{

@@ -7,7 +7,7 @@ public class levelSwitch : MonoBehaviour
 	public void changeLevel(string which)
 	{
 		// Shows the loading overlay, then loads the named scene, which must be in the build.
-		loading.SetActive(value: true);
+		loading.SetActive(true);
 		Application.LoadLevel(which);
 	}
 }
