@@ -11,7 +11,7 @@ public class cameraScript : MonoBehaviour
 	private void Start()
 	{
 		// The camera keeps the offset it has from the player when the run begins.
-		offset = base.transform.position - target.position;
+		offset = transform.position - target.position;
 	}
 
 	private void LateUpdate()
@@ -19,7 +19,7 @@ public class cameraScript : MonoBehaviour
 		// Once the player is dead the camera stays where it is.
 		if (!dead)
 		{
-			base.transform.position = target.position + offset;
+			transform.position = target.position + offset;
 		}
 	}
 }

@@ -21,14 +21,14 @@ public class coinScript : MonoBehaviour
 			int max = Random.Range(0, 4);
 			if (max != 2 && max != 1)
 			{
-				Object.Destroy(base.gameObject);
+				Object.Destroy(gameObject);
 			}
 		}
 	}
 
 	private void Update()
 	{
-		base.transform.Rotate(-Vector3.left * Time.deltaTime * 90f);
+		transform.Rotate(-Vector3.left * Time.deltaTime * 90f);
 	}
 
 	public void OnCollisionEnter(Collision coll)
@@ -76,7 +76,7 @@ public class coinScript : MonoBehaviour
 		// This runs for any collision, not only the player's, so touching any collider removes the
 		// coin with an effect.
 		GameObject effect = Object.Instantiate(Resources.Load("Effect", typeof(GameObject))) as GameObject;
-		effect.transform.position = base.gameObject.transform.position;
-		Object.Destroy(base.gameObject);
+		effect.transform.position = gameObject.transform.position;
+		Object.Destroy(gameObject);
 	}
 }

@@ -11,6 +11,6 @@ public class coinscripttwo : MonoBehaviour
 
 	public void coinss()
 	{
-		base.gameObject.GetComponent<Text>().text = "Coins: " + PlayerPrefs.GetInt("coins");
+		gameObject.GetComponent<Text>().text = "Coins: " + PlayerPrefs.GetInt("coins");
 	}
 }

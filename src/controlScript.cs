@@ -45,7 +45,7 @@ public class controlScript : MonoBehaviour
 		player = GameObject.Find("Player");
 		mainCam.GetComponent<cameraScript>().target = player.transform;
 		// This replaces the player that scoring looked up in its own Awake.
-		base.gameObject.GetComponent<scoring>().player = player;
+		gameObject.GetComponent<scoring>().player = player;
 		player.GetComponent<playerScript>().ragdoll = ragdolls[chosenChar];
 		adObject = GameObject.Find("AdObject");
 	}

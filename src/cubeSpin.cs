@@ -11,11 +11,11 @@ public class cubeSpin : MonoBehaviour
 		// Rotate takes degrees, so A and D turn the cube at only 2 degrees per second.
 		if (Input.GetKey(KeyCode.A))
 		{
-			base.transform.Rotate(Vector3.down, 2f * Time.deltaTime);
+			transform.Rotate(Vector3.down, 2f * Time.deltaTime);
 		}
 		if (Input.GetKey(KeyCode.D))
 		{
-			base.transform.Rotate(Vector3.up, 2f * Time.deltaTime);
+			transform.Rotate(Vector3.up, 2f * Time.deltaTime);
 		}
 	}
 }

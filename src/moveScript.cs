@@ -9,6 +9,6 @@ public class moveScript : MonoBehaviour
 	private void Update()
 	{
 		// Moves along its local back axis at 0.5 units per second.
-		base.transform.Translate(-Vector3.forward * Time.deltaTime * 0.5f);
+		transform.Translate(-Vector3.forward * Time.deltaTime * 0.5f);
 	}
 }

@@ -162,7 +162,7 @@ public class playerScript : MonoBehaviour
 		if (coll.gameObject.tag == "bot")
 		{
 			minusCoin();
-			base.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+			gameObject.GetComponent<Rigidbody>().isKinematic = true;
 			drunklvl = control.GetComponent<scoring>().drunk;
 			drunklvl += 10;
 			// Reaching 100 kills. From 90, one hit gives 100 and calls dead(), which costs a
@@ -180,19 +180,19 @@ public class playerScript : MonoBehaviour
 				position.y -= 0.2f;
 				coll.gameObject.transform.position = position;
 			}
-			base.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+			gameObject.GetComponent<Rigidbody>().isKinematic = false;
 		}
 		if (coll.gameObject.tag == "object")
 		{
 			minusCoin();
-			base.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+			gameObject.GetComponent<Rigidbody>().isKinematic = true;
 			// After the double negation, the push points from the player toward the contact, so
 			// the object is shoved away with force 60 and torque 50.
-			Vector3 direction = coll.contacts[0].point - base.transform.position;
+			Vector3 direction = coll.contacts[0].point - transform.position;
 			direction = -direction.normalized;
 			coll.gameObject.GetComponent<Rigidbody>().AddForce(-direction * 60f);
 			coll.gameObject.GetComponent<Rigidbody>().AddTorque(-direction * 50f);
-			base.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+			gameObject.GetComponent<Rigidbody>().isKinematic = false;
 			control.GetComponent<AudioSource>().PlayOneShot(breakGlass);
 		}
 		if (coll.gameObject.tag == "wall")
@@ -200,7 +200,7 @@ public class playerScript : MonoBehaviour
 			print("wallhit");
 			minusCoin();
 			GameObject.Find("Main Camera").GetComponent<cameraScript>().dead = true;
-			Object.Instantiate(ragdoll, base.transform.position, base.transform.rotation);
+			Object.Instantiate(ragdoll, transform.position, transform.rotation);
 			deadCount++;
 			// deadCount is loaded from "deadcount", so wall deaths count across reloads. The third
 			// one shows the reward prompt outside the tutorial and resets the count to 0.
@@ -217,7 +217,7 @@ public class playerScript : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("deadcount", deadCount);
 			}
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 		}
 		else
 		{
@@ -238,24 +238,24 @@ public class playerScript : MonoBehaviour
 	{
 		minusCoin();
 		GameObject.Find("Main Camera").GetComponent<cameraScript>().dead = true;
-		Object.Instantiate(ragdoll, base.transform.position, base.transform.rotation);
-		Object.Destroy(base.gameObject);
+		Object.Instantiate(ragdoll, transform.position, transform.rotation);
+		Object.Destroy(gameObject);
 	}
 
 	private void FixedUpdate()
 	{
 		drunklvl = control.GetComponent<scoring>().drunk;
 		// Caps speed at maxSpeed (4 by default) before the forward force is applied.
-		if (base.gameObject.GetComponent<Rigidbody>().velocity.magnitude > maxSpeed)
+		if (gameObject.GetComponent<Rigidbody>().velocity.magnitude > maxSpeed)
 		{
-			base.gameObject.GetComponent<Rigidbody>().velocity = base.gameObject.GetComponent<Rigidbody>().velocity.normalized * maxSpeed;
+			gameObject.GetComponent<Rigidbody>().velocity = gameObject.GetComponent<Rigidbody>().velocity.normalized * maxSpeed;
 		}
 		// This is the quaternion's y component, not an angle in degrees.
-		angleY = base.gameObject.transform.rotation.y;
+		angleY = gameObject.transform.rotation.y;
 		if (gameStarted)
 		{
 			// The forward push applies only once idleCam has set gameStarted.
-			base.gameObject.GetComponent<Rigidbody>().AddForce(base.transform.forward * 1f);
+			gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 1f);
 		}
 	}
 }

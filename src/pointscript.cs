@@ -5,6 +5,6 @@ public class pointscript : MonoBehaviour
 	private void Start()
 	{
 		// Hides the mesh while the object stays active.
-		base.gameObject.GetComponent<MeshRenderer>().enabled = false;
+		gameObject.GetComponent<MeshRenderer>().enabled = false;
 	}
 }
