@@ -21,7 +21,7 @@ public class coinScript : MonoBehaviour
 			int max = Random.Range(0, 4);
 			if (max != 2 && max != 1)
 			{
-				Object.Destroy(gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}
@@ -75,8 +75,8 @@ public class coinScript : MonoBehaviour
 		}
 		// This runs for any collision, not only the player's, so touching any collider removes the
 		// coin with an effect.
-		GameObject effect = Object.Instantiate(Resources.Load("Effect", typeof(GameObject))) as GameObject;
+		GameObject effect = Instantiate(Resources.Load("Effect", typeof(GameObject))) as GameObject;
 		effect.transform.position = gameObject.transform.position;
-		Object.Destroy(gameObject);
+		Destroy(gameObject);
 	}
 }

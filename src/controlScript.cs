@@ -82,8 +82,8 @@ public class controlScript : MonoBehaviour
 		GameObject.Find("StartButton").SetActive(false);
 		watchVideo.SetActive(false);
 		GameObject.Find("Title").SetActive(false);
-		Object.Destroy(GameObject.Find("button1"));
-		Object.Destroy(GameObject.Find("button2"));
+		Destroy(GameObject.Find("button1"));
+		Destroy(GameObject.Find("button2"));
 		idleCam.GetComponent<idleCam>().gameStarted = true;
 	}
 

@@ -10,6 +10,6 @@ public class effectscript : MonoBehaviour
 
 	public void killObj()
 	{
-		Object.Destroy(gameObject);
+		Destroy(gameObject);
 	}
 }

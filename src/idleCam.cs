@@ -16,7 +16,7 @@ public class idleCam : MonoBehaviour
 			GameObject.Find("Control").GetComponent<controlScript>().player.GetComponent<Animator>().Play("walk");
 			GameObject.Find("Control").GetComponent<controlScript>().gameCam.GetComponent<Camera>().enabled = true;
 			GameObject.Find("Control").GetComponent<controlScript>().player.GetComponent<playerScript>().gameStarted = true;
-			Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 	}
 }

@@ -157,7 +157,7 @@ public class playerScript : MonoBehaviour
 			}
 			control.GetComponent<scoring>().drunk = drunklvl;
 			control.GetComponent<AudioSource>().PlayOneShot(foodSound);
-			Object.Destroy(coll.gameObject);
+			Destroy(coll.gameObject);
 		}
 		if (coll.gameObject.tag == "bot")
 		{
@@ -200,7 +200,7 @@ public class playerScript : MonoBehaviour
 			print("wallhit");
 			minusCoin();
 			GameObject.Find("Main Camera").GetComponent<cameraScript>().dead = true;
-			Object.Instantiate(ragdoll, transform.position, transform.rotation);
+			Instantiate(ragdoll, transform.position, transform.rotation);
 			deadCount++;
 			// deadCount is loaded from "deadcount", so wall deaths count across reloads. The third
 			// one shows the reward prompt outside the tutorial and resets the count to 0.
@@ -217,7 +217,7 @@ public class playerScript : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("deadcount", deadCount);
 			}
-			Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 		else
 		{
@@ -238,8 +238,8 @@ public class playerScript : MonoBehaviour
 	{
 		minusCoin();
 		GameObject.Find("Main Camera").GetComponent<cameraScript>().dead = true;
-		Object.Instantiate(ragdoll, transform.position, transform.rotation);
-		Object.Destroy(gameObject);
+		Instantiate(ragdoll, transform.position, transform.rotation);
+		Destroy(gameObject);
 	}
 
 	private void FixedUpdate()

@@ -8,7 +8,7 @@ public class ragdollScript : MonoBehaviour
 		// fires.
 		if (GameObject.FindGameObjectsWithTag("ragDoll").Length > 1)
 		{
-			Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 		Invoke("restartFunc", 3f);
 	}

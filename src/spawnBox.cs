@@ -18,6 +18,6 @@ public class spawnBox : MonoBehaviour
 	{
 		// Integer Range excludes the top, so any entry can be picked. An empty obstacles array
 		// throws.
-		Object.Instantiate(obstacles[Random.Range(0, obstacles.Length)], transform.position, Quaternion.identity);
+		Instantiate(obstacles[Random.Range(0, obstacles.Length)], transform.position, Quaternion.identity);
 	}
 }
