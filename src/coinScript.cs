@@ -18,8 +18,8 @@ public class coinScript : MonoBehaviour
 		if (!bigcoin && !tcoin)
 		{
 			// Range(0, 4) returns 0 to 3, so a plain coin survives only on 1 or 2, half the time.
-			int max = Random.Range(0, 4);
-			if (max != 2 && max != 1)
+			int roll = Random.Range(0, 4);
+			if (roll != 2 && roll != 1)
 			{
 				Destroy(gameObject);
 			}

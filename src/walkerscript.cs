@@ -11,10 +11,10 @@ public class walkerscript : MonoBehaviour {
 		transform.Translate(Vector3.forward * Time.deltaTime/2);
 	}
 
-	public void OnCollisionEnter (Collision whatever)
+	public void OnCollisionEnter (Collision coll)
 	{
 		print ("wowwww");
-		if(whatever.gameObject.tag=="wall" || whatever.gameObject.tag=="object")
+		if(coll.gameObject.tag=="wall" || coll.gameObject.tag=="object")
 		{
 		
 			TurnAround ();
