@@ -1,4 +1,4 @@
-// The start: builds the scenes of shared/SCENES.md in code, as the editor's inspector would, then plays the
+// The start: builds the game's scenes in code, as the editor's inspector would, then plays the
 // engine's part for the commands read from standard input, one a line.
 using System;
 using System.Collections.Generic;

@@ -24,7 +24,7 @@ public abstract class SceneTest
 	protected static T Get<T>(string name) where T : class => GameObject.Find(name)?.GetComponent<T>();
 }
 
-/// <summary>Jobs 1 to 8: the level scenes and the coin mini-game, through the example's scenes and buttons.</summary>
+/// <summary>The level scenes and the coin mini-game, through the example's scenes and buttons.</summary>
 public class LevelTests : SceneTest
 {
 	static int Drunk => Get<scoring>("Control").drunk;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9 to 16: the menus, the shop, the scenery and the asteroids, through the example's scenes and buttons.</summary>
+/// <summary>The menus, the shop, the scenery and the asteroids, through the example's scenes and buttons.</summary>
 public class MenuTests : SceneTest
 {
 	static void Menu(int coins, string scene = "menu")
